@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public class PrivacyPolicyController : MonoBehaviour {
+
+    public GameObject privacyPolicy;
+    public GameObject[] btn_disable;
+    bool flag =false;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	
+	public void PrivacyBtnCallBack () {
+        privacyPolicy.SetActive(true);
+        privacyPolicy.GetComponent<TweenPosition>().PlayForward();
+    }
+
+    /// <summary>
+    /// Alternates on each call. The first call disables the btn_disable colliders and leaves the
+    /// page shown; the next hides the page and re-enables them.
+    /// </summary>
+    public void DisablePrivacy()
+    {
+         if(flag)
+        {
+          privacyPolicy.SetActive(false);
+          flag = false;
+          for(int i = 0; i < btn_disable.Length; i++)
+             btn_disable[i].GetComponent<Collider>().enabled = true;
+        }
+        else
+        {
+            flag = true;
+            for(int i = 0; i < btn_disable.Length; i++)
+             btn_disable[i].GetComponent<Collider>().enabled = false;
+        }
+    }
+}
