@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of every menu that MenuManager opens from a prefab.
+/// </summary>
+public class BaseMenu : MonoBehaviour
+{
+}
