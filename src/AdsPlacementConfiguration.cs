@@ -29,6 +29,8 @@ public class AdsPlacementConfiguration : MonoBehaviour
 
 
 	public AdsManager adsManager;
+	// Parse server the configuration is fetched from; the player points it at the local stand-in.
+	public string serverURL = BASE_URL;
 
 	/// <summary>
 	/// Index 0 of each list receives the server's slot1 and index 1 receives slot2. Later entries
@@ -61,7 +63,7 @@ public class AdsPlacementConfiguration : MonoBehaviour
 	}
 	void CallForConf ()
 	{
-		string URL = BASE_URL + CLASSES; 
+		string URL = serverURL + CLASSES; 
 		// Parse query filter: only AdMediation rows whose buildId equals this build's bundle
 		// identifier.
 		string filterURL = "?where={\"buildId\":\"" + Application.bundleIdentifier +"\"}"; 
