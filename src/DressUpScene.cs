@@ -276,12 +276,14 @@ public class DressUpScene : BaseMenu
 		braceletGrid.SetActive(false);
 		dressGrid.SetActive(false);
 		nacklaceGrid.SetActive(false);
+		shoesGrid.SetActive(false);
 		tiaraGrid.SetActive(false);
 		wandGrid.SetActive(false);
 
 		braceletGrid.GetComponent<TweenPosition>().enabled = false;
 		dressGrid.GetComponent<TweenPosition>().enabled = false;
 		nacklaceGrid.GetComponent<TweenPosition>().enabled = false;
+		shoesGrid.GetComponent<TweenPosition>().enabled = false;
 		tiaraGrid.GetComponent<TweenPosition>().enabled = false;
 		wandGrid.GetComponent<TweenPosition>().enabled = false;
 	}

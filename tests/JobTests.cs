@@ -186,7 +186,10 @@ public class JobTests : GameTest
 	public void DressUpNextAfterBraceletDressAndShoesOnly()
 	{
 		ToLevelSelection();
-		Play("tap OnDressUpButtonClick", "tap Apply_Bracelet 1", "tap Apply_Dress 2",
+		Play("tap OnDressUpButtonClick");
+		Assert.Equal(new[] { true, false, false, false, false, false },
+			new[] { "bracelet", "dress", "nacklace", "shoes", "tiara", "wand" }.Select(c => Active(c + "Grid")));
+		Play("tap Apply_Bracelet 1", "tap Apply_Dress 2",
 			"tap Apply_Nacklace 1", "tap Apply_Tiara 1", "tap Apply_Wand 2");
 		Assert.Equal("DressupSceneAssets/BodyItems/Wands/2", Texture("wand"));
 		Assert.False(Active("nextButton"));
