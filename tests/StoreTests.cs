@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Prime31;
 using UnityEngine;
@@ -49,6 +51,29 @@ public class StoreTests : GameTest
 		Boot();
 		Assert.False(GameManager.Instance.dressList[8].isLocked);
 		Assert.True(GameManager.Instance.braceletList[2].isLocked);
+	}
+
+	[Fact]
+	public void EachUnlockButtonBuysItsOwnCategory()
+	{
+		var buttons = new Dictionary<string, Func<GameManager, LockUnlockItems>> {
+			{ "Dress", gm => gm.dressList[8] }, { "Bracelet", gm => gm.braceletList[8] }, { "Shoes", gm => gm.shoesList[8] },
+			{ "HandBag", gm => null }, { "Necklace", gm => gm.necklaceList[8] }, { "Tiara", gm => gm.tiaraList[8] },
+			{ "Wand", gm => gm.wandList[8] }, { "Blushon", gm => gm.blushOnList[8] }, { "LipStick", gm => gm.lipStickList[8] },
+			{ "Hairs", gm => gm.hairsList[8] }, { "Character", gm => gm.characterList[2] }, { "EyeMakeup", gm => gm.eyeMakeupList[8] } };
+		Boot();
+		Play("tap PlayButtonClicked", "tap OnFairyOneClick Fairy-1");
+		foreach (var button in buttons)
+		{
+			string product = InAppPurchases.PRODUCT_PREFIX + button.Key.ToLower();
+			GoogleIAB.markOwnedForTest(product);
+			Assert.True(button.Value(GameManager.Instance)?.isLocked ?? true);
+			Play("tap StoreButtonClicked", "tap OnUnlock" + button.Key + "Click");
+			Assert.Equal("LevelSelection", Top);
+			Assert.Equal("true", PlayerPrefs.GetString(product));
+			Assert.False(button.Value(GameManager.Instance)?.isLocked ?? false);
+		}
+		Assert.Equal("True", PlayerPrefs.GetString("Handbag9_Handbag9"));
 	}
 
 	[Fact]
