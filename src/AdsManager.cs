@@ -30,27 +30,20 @@ public class AdsManager : MonoBehaviour
 	// States whose banner is on screen, so a replacing banner is shown at once.
 	List<eGameStates> bannerShownAt = new List<eGameStates> ();
 
-	void Awake ()
-	{
-		instance = this;
-	}
-
 	void OnEnable ()
 	{
 		instance = this;
 
-		foreach (BaseAdNetwork ad in androidBannerAds)
-			LogDebug ("Attached " + Label (ad) + ", priority " + ad.configuration.adPriority);
-		foreach (BaseAdNetwork ad in androidInterstitialAds)
+		List<BaseAdNetwork> networks = new List<BaseAdNetwork> (androidBannerAds);
+		networks.AddRange (androidInterstitialAds);
+		foreach (BaseAdNetwork ad in networks)
 			LogDebug ("Attached " + Label (ad) + ", priority " + ad.configuration.adPriority);
 
 		if (IsAdsFree ()) {
 			LogDebug ("Ads-free bought, no network started.");
 			return;
 		}
-		foreach (BaseAdNetwork ad in androidBannerAds)
-			ad.InitNetwork ();
-		foreach (BaseAdNetwork ad in androidInterstitialAds)
+		foreach (BaseAdNetwork ad in networks)
 			ad.InitNetwork ();
 	}
 

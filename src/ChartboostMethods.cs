@@ -65,33 +65,38 @@ public class ChartboostMethods : BaseAdNetwork
 
 	#region Chartboost Events Methods
 
-	// Chartboost's events are static, so every handler first checks that it is meant for this
-	// component's ad type (and that the component still exists).
+	// Chartboost's events are static, so every handler keeps only those of this component's ad type.
 	void DidCacheInterstitial (CBLocation location)
 	{
-		if (this == null || configuration.adType != eAdsType.INTERSTITIAL)
-			return;
-		AdsManager.LogDebug ("Chartboost >> Interstitial cached at " + location);
-		AdsManager.SetInterstitialAdReady (configuration.showThisAdAt, GetAdNetworkInfo ());
+		Cached (eAdsType.INTERSTITIAL, location);
 	}
 
 	void DidDisplayInterstitial (CBLocation location)
 	{
-		if (this != null && configuration.adType == eAdsType.INTERSTITIAL)
-			LogAdEvent (Constants.GA_ACTION_TYPE_AD_SERVED);
+		Displayed (eAdsType.INTERSTITIAL);
 	}
 
 	void DidCacheRewardedVideo (CBLocation location)
 	{
-		if (this == null || configuration.adType != eAdsType.VIDEO)
-			return;
-		AdsManager.LogDebug ("Chartboost >> Rewarded video cached at " + location);
-		AdsManager.SetInterstitialAdReady (configuration.showThisAdAt, GetAdNetworkInfo ());
+		Cached (eAdsType.VIDEO, location);
 	}
 
 	void DidDisplayRewardedVideo (CBLocation location)
 	{
-		if (this != null && configuration.adType == eAdsType.VIDEO)
+		Displayed (eAdsType.VIDEO);
+	}
+
+	void Cached (eAdsType adType, CBLocation location)
+	{
+		if (configuration.adType != adType)
+			return;
+		AdsManager.LogDebug ("Chartboost >> " + AdsManager.GetAdTypeName (adType) + " cached at " + location);
+		AdsManager.SetInterstitialAdReady (configuration.showThisAdAt, GetAdNetworkInfo ());
+	}
+
+	void Displayed (eAdsType adType)
+	{
+		if (configuration.adType == adType)
 			LogAdEvent (Constants.GA_ACTION_TYPE_AD_SERVED);
 	}
 

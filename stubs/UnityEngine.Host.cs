@@ -83,7 +83,9 @@ public static class Host {
 	public static void PressKey (KeyCode key) => pressed.Add (key);
 
 	// Forgets every object (they then compare == null), invoke and coroutine; Time back to 0.
+	// Like unloading the scene, running behaviours get OnDisable first.
 	public static void Reset () {
+		Behaviours ().ForEach (Disable);
 		foreach (GameObject g in objects) {
 			g.destroyed = true;
 			g.components.ForEach (c => c.destroyed = true);

@@ -6,7 +6,7 @@ using ChartboostSDK;
 using UnityEngine;
 using Xunit;
 
-public class AdsTests : GameTest, IDisposable
+public class AdsTests : GameTest
 {
 	const string AppId = "YOUR_PARSE_APP_ID", RestKey = "YOUR_PARSE_REST_API_KEY";
 	readonly string dataFile = Path.GetTempFileName();
@@ -40,11 +40,11 @@ public class AdsTests : GameTest, IDisposable
 	string[] Shown(string kind) => log.ToString().Split('\n').Select(l => l.Trim())
 		.Where(l => l.StartsWith("[Ads] Show ") && l.EndsWith(kind)).Select(l => l.Substring(11)).ToArray();
 
-	void IDisposable.Dispose()
+	public override void Dispose()
 	{
 		server?.Stop();
 		File.Delete(dataFile);
-		Dispose();
+		base.Dispose();
 	}
 
 	[Fact]

@@ -52,7 +52,7 @@ public abstract class GameTest : IDisposable
 
 	protected string Texture(string name) => Comp<UITexture>(name).mainTexture?.name;
 
-	public void Dispose()
+	public virtual void Dispose()
 	{
 		Console.SetOut(console);
 		Host.Reset();
