@@ -21,11 +21,11 @@ public class ScissorController : MonoBehaviour
 
     void Update()
     {
-        // Once all three regions have been touched, ToolsCallback is sent every frame, because the
-        // flags are never reset.
+        // Once all three regions have been touched, ToolsCallback is sent once and the flags are reset.
         if (end_flags[0] && end_flags[1] && end_flags[2])
         {
             SendCallBack();
+            end_flags = new bool[3];
         }
     }
 

@@ -223,6 +223,7 @@ public class SpaScene : BaseMenu {
 		// The bar is reset to zero before it slides in, so the towel step starts empty.
 		progressBar.GetComponent<UIProgressBar>().value = 0.0f;
 		progressBar.GetComponent<TweenPosition>().PlayForward();
+		towelButton.GetComponent<BoxCollider>().enabled = false;
 		towelButton.GetComponent<TweenRotation>().enabled = false;
 	}
 	public void EnableTowelHelp(){

@@ -152,6 +152,7 @@ public class JobTests : GameTest
 		Assert.False(Comp<ParticleEmitter>("steamParticle").emit);
 		Assert.True(ColliderOn("towelButton"));
 		Play("tap OnTowelButtonClick");
+		Assert.False(ColliderOn("towelButton"));
 		Assert.Equal(0f, Comp<UIProgressBar>("progressBar").value);
 		Assert.Contains("SpaSequence / SteamCompleted", log.ToString());
 	}

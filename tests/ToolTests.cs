@@ -178,7 +178,8 @@ public class ToolTests : GameTest
 		Assert.DoesNotContain("Tools scissorTool", rec.got);
 		s.SendMessage("OnTriggerEnter", r[2]);
 		Host.Frame(0.02f);
-		Assert.Contains("Tools scissorTool", rec.got);
+		Host.Frame(0.02f);
+		Assert.Single(rec.got, "Tools scissorTool");
 	}
 
 	(MouthEffectController, UISprite) Mouth(State state, Collider hand)
