@@ -10,9 +10,6 @@ public class AdsManager : MonoBehaviour
 	// Tag added before debug statments added to track this class.
 	private const string AD_TAG = "AdsManager >> ";
 
-	// The store saves "true" under this key once ads-free is bought.
-	private const string ADS_FREE_KEY = "com.cyvarel.fairy.princess.adsfree";
-
 	public static eBannerAdPosition bannerAdGravity = eBannerAdPosition.BOTTOM;
 
 	public List<BaseAdNetwork> androidBannerAds = new List<BaseAdNetwork> ();
@@ -69,12 +66,7 @@ public class AdsManager : MonoBehaviour
 			Show (banner);
 		}
 
-		BaseAdNetwork fullscreen = null;
-		foreach (BaseAdNetwork ad in instance.androidInterstitialAds) {
-			if (ad.configuration.showThisAdAt == state && instance.readyAds.Contains (ad)
-				&& (fullscreen == null || ad.configuration.adPriority < fullscreen.configuration.adPriority))
-				fullscreen = ad;
-		}
+		BaseAdNetwork fullscreen = Lowest (instance.androidInterstitialAds, state, instance.readyAds.Contains);
 		if (fullscreen != null) {
 			instance.readyAds.Remove (fullscreen);
 			Show (fullscreen);
@@ -173,13 +165,19 @@ public class AdsManager : MonoBehaviour
 	// The state's banner: the one of lowest priority that has not failed.
 	BaseAdNetwork CurrentBanner (eGameStates state)
 	{
-		BaseAdNetwork banner = null;
-		foreach (BaseAdNetwork ad in androidBannerAds) {
-			if (ad.configuration.showThisAdAt == state && !failedBanners.Contains (ad)
-				&& (banner == null || ad.configuration.adPriority < banner.configuration.adPriority))
-				banner = ad;
+		return Lowest (androidBannerAds, state, ad => !failedBanners.Contains (ad));
+	}
+
+	// The state's network of lowest priority among those that can serve.
+	static BaseAdNetwork Lowest (List<BaseAdNetwork> ads, eGameStates state, System.Predicate<BaseAdNetwork> canServe)
+	{
+		BaseAdNetwork lowest = null;
+		foreach (BaseAdNetwork ad in ads) {
+			if (ad.configuration.showThisAdAt == state && canServe (ad)
+				&& (lowest == null || ad.configuration.adPriority < lowest.configuration.adPriority))
+				lowest = ad;
 		}
-		return banner;
+		return lowest;
 	}
 
 	static void Show (BaseAdNetwork ad)
@@ -190,7 +188,7 @@ public class AdsManager : MonoBehaviour
 	}
 
 	// "MainMenu AdMob Banner": the label of the analytics events.
-	static string Label (BaseAdNetwork ad)
+	public static string Label (BaseAdNetwork ad)
 	{
 		return GetGameStateName (ad.configuration.showThisAdAt) + " " + GetAdNetworkName (ad.GetAdNetworkInfo ())
 			+ " " + GetAdTypeName (ad.configuration.adType);
@@ -198,6 +196,6 @@ public class AdsManager : MonoBehaviour
 
 	static bool IsAdsFree ()
 	{
-		return PlayerPrefs.GetString (ADS_FREE_KEY) == "true";
+		return PlayerPrefs.GetString (InAppPurchases.ADS_FREE) == "true";
 	}
 }

@@ -26,8 +26,6 @@ public abstract class BaseAdNetwork : MonoBehaviour
 	{
 		string category = configuration.adNetworkType == eAdsNetworkType.CROSSPROMO
 			? Constants.GA_CATEGORY_TYPE_CROSSPROMO : Constants.GA_CATEGORY_TYPE_MONETIZATION;
-		UniversalAnalytics.LogEvent (category, action, AdsManager.GetGameStateName (configuration.showThisAdAt)
-			+ " " + AdsManager.GetAdNetworkName (GetAdNetworkInfo ())
-			+ " " + AdsManager.GetAdTypeName (configuration.adType), 0);
+		UniversalAnalytics.LogEvent (category, action, AdsManager.Label (this), 0);
 	}
 }
