@@ -15,6 +15,7 @@ public class Player
 	public const string DefaultPrefsFile = "player.prefs";
 	public const string DefaultAdServer = "http://127.0.0.1:8337/";
 	public const int DefaultDragSteps = 125;
+	public const string Commands = "tap METHOD [OBJECT], click OBJECT, drag OBJECT COLLIDER [STEPS], key escape, wait SECONDS, look, state, quit";
 
 	static readonly string[] StateFields = { "isClicked", "isPaused", "isShampoo", "isPlayButtonClicked", "adRandomize",
 		"selectedFairy", "blushOnName", "lipStickName", "currentState", "previousState" };
@@ -90,7 +91,7 @@ public class Player
 				case "look" when w.Length == 1: Look(); return !Finished;
 				case "state" when w.Length == 1: State(); return !Finished;
 				case "quit" when w.Length == 1: Finished = true; return false;
-				default: Say("unknown command: " + line.Trim() + " (tap METHOD [OBJECT], click OBJECT, drag OBJECT COLLIDER [STEPS], key escape, wait SECONDS, look, state, quit)"); return !Finished;
+				default: Say("unknown command: " + line.Trim() + " (" + Commands + ")"); return !Finished;
 			}
 			Frames(2);
 		}

@@ -7,7 +7,7 @@ static class Program
 	const string Usage = "usage: dotnet run --project example [-- [--prefs FILE] [--ad-server URL]]\n"
 		+ "  --prefs FILE      PlayerPrefs file (default " + Player.DefaultPrefsFile + ")\n"
 		+ "  --ad-server URL   the ad configuration server (default " + Player.DefaultAdServer + ")\n"
-		+ "commands: tap METHOD [OBJECT], click OBJECT, drag OBJECT COLLIDER [STEPS], key escape, wait SECONDS, look, state, quit";
+		+ "commands: " + Player.Commands;
 
 	static int Main(string[] args)
 	{
@@ -28,7 +28,7 @@ static class Program
 		player.Boot();
 		bool piped = Console.IsInputRedirected;
 		if (!piped)
-			Console.WriteLine(Usage.Substring(Usage.IndexOf("commands:")));
+			Console.WriteLine("commands: " + Player.Commands);
 		string line;
 		while (!player.Finished && (line = Console.ReadLine()) != null)
 		{
