@@ -236,13 +236,13 @@ public class DressUpScene : BaseMenu
 	{
 		// Textures are loaded by path from Resources, so the folder name under Character must
 		// match selectedFairy exactly; a missing asset gives a null texture.
-		fairyBody.mainTexture = (Texture)(Resources.Load("DressupSceneAssets/Character/" + Singleton<GameManager>.Instance.selectedFairy + "/Body") as Texture2D);
+		fairyBody.mainTexture = Resources.Load("DressupSceneAssets/Character/" + Singleton<GameManager>.Instance.selectedFairy + "/Body") as Texture2D;
 		Debug.Log("DressupSceneAssets/Character/" + Singleton<GameManager>.Instance.selectedFairy + "/Body");
 		fairyBody.MakePixelPerfect();	
 		fairyBody.alpha = 1;
 		fairyBody.gameObject.SetActive(true);
 
-		fairyHairs.mainTexture = (Texture)(Resources.Load("DressupSceneAssets/Character/" + Singleton<GameManager>.Instance.selectedFairy + "/Hair") as Texture2D);
+		fairyHairs.mainTexture = Resources.Load("DressupSceneAssets/Character/" + Singleton<GameManager>.Instance.selectedFairy + "/Hair") as Texture2D;
 		fairyHairs.MakePixelPerfect();	
 		fairyHairs.alpha = 1;
 		fairyHairs.gameObject.SetActive(true);
@@ -265,7 +265,7 @@ public class DressUpScene : BaseMenu
 			fairyHairs.transform.localPosition = hairPosition;
 		}
 
-		fairyWings.mainTexture = (Texture)(Resources.Load("DressupSceneAssets/Character/" + Singleton<GameManager>.Instance.selectedFairy + "/Wings") as Texture2D);
+		fairyWings.mainTexture = Resources.Load("DressupSceneAssets/Character/" + Singleton<GameManager>.Instance.selectedFairy + "/Wings") as Texture2D;
 		fairyWings.MakePixelPerfect();	
 		fairyWings.alpha = 1;
 		fairyWings.gameObject.SetActive(true);
@@ -472,7 +472,7 @@ public class DressUpScene : BaseMenu
 			}
 			else
 			{
-				bracelet.mainTexture = (Texture)(Resources.Load("DressupSceneAssets/BodyItems/Bracelet/" + braceletName.name) as Texture2D);
+				bracelet.mainTexture = Resources.Load("DressupSceneAssets/BodyItems/Bracelet/" + braceletName.name) as Texture2D;
 				Debug.Log("DressupSceneAssets/BodyItems/Bracelet/" + braceletName.name);
 				bracelet.MakePixelPerfect();
 				bracelet.alpha = 1;
@@ -501,7 +501,7 @@ public class DressUpScene : BaseMenu
 			}
 			else
 			{
-				dress.mainTexture = (Texture)(Resources.Load("DressupSceneAssets/BodyItems/Dresses/" + dressName.name) as Texture2D);
+				dress.mainTexture = Resources.Load("DressupSceneAssets/BodyItems/Dresses/" + dressName.name) as Texture2D;
 				Debug.Log("DressupSceneAssets/BodyItems/Dresses/" + dressName.name);
 				dress.MakePixelPerfect();
 				dress.alpha = 1;
@@ -533,7 +533,7 @@ public class DressUpScene : BaseMenu
 			}
 			else
 			{
-				nacklace.mainTexture = (Texture)(Resources.Load("DressupSceneAssets/BodyItems/Necklace/" + nacklaceName.name) as Texture2D);
+				nacklace.mainTexture = Resources.Load("DressupSceneAssets/BodyItems/Necklace/" + nacklaceName.name) as Texture2D;
 				Debug.Log("DressupSceneAssets/BodyItems/Necklace/" + nacklaceName.name);
 				nacklace.MakePixelPerfect();
 				nacklace.alpha = 1;
@@ -559,7 +559,7 @@ public class DressUpScene : BaseMenu
 			}
 			else
 			{
-				shoes.mainTexture = (Texture)(Resources.Load("DressupSceneAssets/BodyItems/Shoes/" + shoesName.name) as Texture2D);
+				shoes.mainTexture = Resources.Load("DressupSceneAssets/BodyItems/Shoes/" + shoesName.name) as Texture2D;
 				Debug.Log("DressupSceneAssets/BodyItems/Shoes/" + shoesName.name);
 				shoes.MakePixelPerfect();
 				shoes.alpha = 1;
@@ -589,7 +589,7 @@ public class DressUpScene : BaseMenu
 			}
 			else
 			{
-				tiara.mainTexture = (Texture)(Resources.Load("DressupSceneAssets/BodyItems/Tiara/" + tiaraName.name) as Texture2D);
+				tiara.mainTexture = Resources.Load("DressupSceneAssets/BodyItems/Tiara/" + tiaraName.name) as Texture2D;
 				Debug.Log("DressupSceneAssets/BodyItems/Tiara/" + tiaraName.name);
 				tiara.MakePixelPerfect();
 				tiara.alpha = 1;
@@ -619,7 +619,7 @@ public class DressUpScene : BaseMenu
 			}
 			else
 			{
-				wand.mainTexture = (Texture)(Resources.Load("DressupSceneAssets/BodyItems/Wands/" + wandName.name) as Texture2D);
+				wand.mainTexture = Resources.Load("DressupSceneAssets/BodyItems/Wands/" + wandName.name) as Texture2D;
 				Debug.Log("DressupSceneAssets/BodyItems/Wand/" + wandName.name);
 				wand.MakePixelPerfect();
 				wand.alpha = 1;
@@ -653,7 +653,7 @@ public class DressUpScene : BaseMenu
 	{
 		// The blink texture is reloaded on every blink, so a change of selectedFairy shows at the
 		// next blink.
-		blink.mainTexture = (Texture)(Resources.Load("DressupSceneAssets/Character/" + Singleton<GameManager>.Instance.selectedFairy + "/Blink") as Texture2D);
+		blink.mainTexture = Resources.Load("DressupSceneAssets/Character/" + Singleton<GameManager>.Instance.selectedFairy + "/Blink") as Texture2D;
 		Debug.Log("DressupSceneAssets/Character/" + Singleton<GameManager>.Instance.selectedFairy + "/Blink");
 		blink.MakePixelPerfect();	
 		blink.alpha = 1;
