@@ -230,8 +230,7 @@ public class DataProvider
 	/// </summary>
 	public static bool ValidateItem(string name, string imageName)
 	{
-		// Despite its name, this holds the locked result rather than a count.
-		bool count = false;
+		bool isLocked = false;
 		// The key is name and imageName joined by an underscore. For example, ("Shoes", "Shoes4")
 		// reads "Shoes_Shoes4". The comparison is case-sensitive, so a stored "true" or "TRUE"
 		// also counts as locked. "True" is the text bool.ToString() produces for true. This check
@@ -239,8 +238,8 @@ public class DataProvider
 		// still reports locked until its key holds "True".
 		if(PlayerPrefs.GetString(name+"_"+imageName,"false").CompareTo("True")!=0)
 		{
-			count = true;
+			isLocked = true;
 		}
-		return count;
+		return isLocked;
 	}
 }

@@ -47,7 +47,7 @@ public class MakeupScene : BaseMenu {
     public bool isBlushon;
     public bool isEyeMakeup;
 
-    private BaseItem[] baseItemsaHairs;
+    private BaseItem[] baseItemsHairs;
     private BaseItem[] baseItemsBlushOn;
     private BaseItem[] baseItemsEyeMakeUp;
     private BaseItem[] baseItemsLipStick;
@@ -150,7 +150,7 @@ public class MakeupScene : BaseMenu {
     public void SetbaseItemsValues(){
         
         applyGameStateOnUIList(ref gridHairs,GameManager.Instance.hairsList);
-        baseItemsaHairs=GameManager.Instance.hairsList;
+        baseItemsHairs=GameManager.Instance.hairsList;
         
         applyGameStateOnUIList(ref gridEyeMakeup,GameManager.Instance.eyeMakeupList);
         baseItemsEyeMakeUp=GameManager.Instance.eyeMakeupList;
@@ -281,7 +281,7 @@ public class MakeupScene : BaseMenu {
 		if(!GameManager.Instance.isClicked) {
             // Item object names are 1-based numbers, so an item named "3" maps to index 2. A
             // non-numeric name makes int.Parse throw.
-            if(baseItemsaHairs[int.Parse(hairsName.name)-1].isLocked){
+            if(baseItemsHairs[int.Parse(hairsName.name)-1].isLocked){
                 MenuManager.Instance.PushMenu(GameManager.GameState.StorePopup);
             }else{
     		    

@@ -4,7 +4,7 @@ public class PrivacyPolicyController : MonoBehaviour {
 
     public GameObject privacyPolicy;
     public GameObject[] btn_disable;
-    bool flag =false;
+    bool buttonsDisabled =false;
 	// Use this for initialization
 	void Start () {
 	
@@ -22,16 +22,16 @@ public class PrivacyPolicyController : MonoBehaviour {
     /// </summary>
     public void DisablePrivacy()
     {
-         if(flag)
+         if(buttonsDisabled)
         {
           privacyPolicy.SetActive(false);
-          flag = false;
+          buttonsDisabled = false;
           for(int i = 0; i < btn_disable.Length; i++)
              btn_disable[i].GetComponent<Collider>().enabled = true;
         }
         else
         {
-            flag = true;
+            buttonsDisabled = true;
             for(int i = 0; i < btn_disable.Length; i++)
              btn_disable[i].GetComponent<Collider>().enabled = false;
         }
