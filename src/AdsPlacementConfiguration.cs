@@ -93,8 +93,7 @@ public class AdsPlacementConfiguration : MonoBehaviour
 		}
 		
 		currentDate = System.DateTime.Now;
-		long temp = long.Parse (PlayerPrefs.GetString ("adslTime"));
-		oldDate = DateTime.FromBinary (temp);
+		oldDate = DateTime.FromBinary (long.Parse (PlayerPrefs.GetString ("adslTime")));
 		TimeSpan difference = currentDate.Subtract (oldDate);
 		Debug.Log (difference.Ticks);
 
@@ -350,8 +349,7 @@ public class AdsPlacementConfiguration : MonoBehaviour
 			// Without a results key, nothing happens and AdsManager stays as it was.
 			if (resultsArrayIndex >= 0) {
 				// results Array
-				JSONObject jsonResultsArray = null;
-				jsonResultsArray = jsonROOT.list [resultsArrayIndex];
+				JSONObject jsonResultsArray = jsonROOT.list [resultsArrayIndex];
 				if (jsonResultsArray.list.Count > 0) {
 					foreach(JSONObject element in jsonResultsArray.list)
 					{            

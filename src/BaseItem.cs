@@ -27,8 +27,7 @@ public class BaseItem : MonoBehaviour {
 	/// </summary>
 	public virtual string getAtlasName()
 	{
-		string PathString=string.Empty;
-		return PathString;
+		return string.Empty;
 	}
 
 	public virtual string getGridImageName()

@@ -27,7 +27,7 @@ public class LevelSelection : BaseMenu
 	{
 		// The ad waits 2 seconds through Invoke, which finds the method by its name string, so
 		// renaming AdsDelayCallback silently stops the ad.
-		base.Invoke("AdsDelayCallback", 2.0f);
+		Invoke("AdsDelayCallback", 2.0f);
 		// isPlayButtonClicked is set before the popup is pushed, so the fairy selection popup
 		// opens on the first visit only and later visits skip it.
 		if(!Singleton<GameManager>.Instance.isPlayButtonClicked)

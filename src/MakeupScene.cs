@@ -159,7 +159,7 @@ public class MakeupScene : BaseMenu {
         baseItemsLipStick=GameManager.Instance.lipStickList;
         
         applyGameStateOnUIList(ref gridBlushon,GameManager.Instance.blushOnList);
-        baseItemsBlushOn=GameManager.Instance.blushOnList;;     
+        baseItemsBlushOn=GameManager.Instance.blushOnList;     
         
     }
     public void DisableAllTweens()
@@ -277,7 +277,6 @@ public class MakeupScene : BaseMenu {
     }
       
 	public void Apply_Hairs(GameObject hairsName) { 
-		Vector3 hairsPosition = new Vector3 (0, 0, 0);
 		if(!GameManager.Instance.isClicked) {
             // Item object names are 1-based numbers, so an item named "3" maps to index 2. A
             // non-numeric name makes int.Parse throw.

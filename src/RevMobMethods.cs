@@ -197,7 +197,7 @@ public class RevMobMethods : BaseAdNetwork, IRevMobListener
 
 	public void SessionNotStarted (string revMobAdType)
 	{
-		AdsManager.LogDebug ("RevMob >> Interstitial Failed to load: " + revMobAdType.ToString ());
+		AdsManager.LogDebug ("RevMob >> Interstitial Failed to load: " + revMobAdType);
 
 		if (configuration.adNetworkType == eAdsNetworkType.CROSSPROMO)
 		{
@@ -236,7 +236,7 @@ public class RevMobMethods : BaseAdNetwork, IRevMobListener
 		// the manager.
 		interstitialAd = revmob.CreateFullscreen ();
 
-		AdsManager.LogDebug ("RevMob >> Banner Failed to load: " + revMobAdType.ToString ());
+		AdsManager.LogDebug ("RevMob >> Banner Failed to load: " + revMobAdType);
 
 		AdsManager.SetBannerAdFailed (configuration.showThisAdAt, GetAdNetworkInfo ());
 
