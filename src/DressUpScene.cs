@@ -150,7 +150,7 @@ public class DressUpScene : BaseMenu
 	{
 		// The Next button appears once bracelet, dress and shoes are set; it is never hidden again
 		// in this scene.
-		if (isBracelet && isDress && isShoes && isBracelet)
+		if (isBracelet && isDress && isShoes)
 		{
 			nextButton.SetActive(true);
 		}	
